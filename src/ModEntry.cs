@@ -161,11 +161,10 @@ namespace MobSpawner
         public void spawn(GameLocation gameLocation)
         {
             
-            if (!(gameLocation is MineShaft))
+            if (!(gameLocation is MineShaft mineShaft))
             {
                 return;
             }
-            MineShaft mineShaft = (MineShaft)gameLocation;
             xTile.Map map = gameLocation.map;
             int count = 0;
             for (int i = 0; i < map.GetLayer("Back").LayerWidth; i++)
